@@ -78,11 +78,9 @@ namespace ComponentOwl.BetterListView
 		{
 			get
 			{
-				// The bottom element is read from columnRange.Start, so the visible range is
-				// expected to be ordered starting from the bottom. An empty range means nothing is
-				// shown.
+				// An empty range means nothing is shown.
 				if ( this.columnRange.IsEmpty ) return null;
-				return this.visibleColumns[ this.columnRange.Start ];
+				return this.visibleColumns[ this.columnRange.End ];
 			}
 		}
 
@@ -113,7 +111,7 @@ namespace ComponentOwl.BetterListView
 			get
 			{
 				if ( this.groupRange.IsEmpty ) return null;
-				var group = this.visibleGroups[ this.groupRange.Start ];
+				var group = this.visibleGroups[ this.groupRange.End ];
 				// The default group holds items that belong to no other group. It is not a public
 				// group, so it maps to null and BottomGroupIndex gives -1.
 				if ( ReferenceEquals( group, this.defaultGroup ) ) return null;
@@ -148,7 +146,7 @@ namespace ComponentOwl.BetterListView
 			get
 			{
 				if ( this.itemRange.IsEmpty ) return null;
-				return this.visibleItems[ this.itemRange.Start ];
+				return this.visibleItems[ this.itemRange.End ];
 			}
 		}
 
@@ -410,7 +408,7 @@ namespace ComponentOwl.BetterListView
 				// picked up when painting becomes possible.
 				if ( this.canPaint )
 				{
-					this.InvalidateMeasure( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
+					this.Invalidate( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
 					this.RefreshView();
 				}
 			}
@@ -439,7 +437,7 @@ namespace ComponentOwl.BetterListView
 				// images only affect group layout.
 				if ( this.canInvalidateGroups )
 				{
-					this.InvalidateMeasure( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
+					this.Invalidate( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
 					this.RefreshView();
 				}
 			}
@@ -469,7 +467,7 @@ namespace ComponentOwl.BetterListView
 				// A pending insertion mark can belong to the old display mode, so it is dropped
 				// before redrawing.
 				this.insertionMark = BetterListViewInsertionMark.Empty;
-				this.InvalidateMeasure( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
+				this.Invalidate( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
 				this.RefreshView();
 			}
 		}
@@ -505,7 +503,7 @@ namespace ComponentOwl.BetterListView
 					: BetterListViewDragDropDisplay.InsertionMark );
 
 				this.insertionMark = BetterListViewInsertionMark.Empty;
-				this.InvalidateMeasure( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
+				this.Invalidate( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
 				this.RefreshView();
 			}
 		}
@@ -580,9 +578,9 @@ namespace ComponentOwl.BetterListView
 			{
 				CheckForPerform( true );
 
-				// Turning LabelEdit on sets only item editing, to Mouse. Turning it off clears
+				// Turning LabelEdit on sets only item editing, to Text. Turning it off clears
 				// sub-item editing too, so the getter then returns false.
-				BetterListViewLabelEditMode mode = ( value ? BetterListViewLabelEditMode.Mouse : BetterListViewLabelEditMode.None );
+				BetterListViewLabelEditMode mode = ( value ? BetterListViewLabelEditMode.Text : BetterListViewLabelEditMode.None );
 
 				// The early return compares item mode only. Setting false while items are already
 				// None leaves the sub-item mode unchanged.
@@ -792,7 +790,7 @@ namespace ComponentOwl.BetterListView
 				if ( this.readOnly == value ) return;
 
 				this.readOnly = value;
-				this.InvalidateMeasure( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
+				this.Invalidate( BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw );
 				this.RefreshView();
 			}
 		}
@@ -887,7 +885,7 @@ namespace ComponentOwl.BetterListView
 				// Changing the header visibility changes the default group's measured height. Its
 				// state is therefore invalidated together with the state of every other group, and
 				// elements are measured again.
-				this.InvalidateMeasure( BetterListViewInvalidationLevel.MeasureElements, BetterListViewInvalidationFlags.Position | BetterListViewInvalidationFlags.Draw );
+				this.Invalidate( BetterListViewInvalidationLevel.MeasureElements, BetterListViewInvalidationFlags.Position | BetterListViewInvalidationFlags.Draw );
 				this.RefreshView();
 			}
 		}
@@ -913,7 +911,7 @@ namespace ComponentOwl.BetterListView
 
 				// Showing or hiding empty groups changes which groups take part in layout, so the
 				// setup level is invalidated, not just measurement.
-				this.InvalidateMeasure( BetterListViewInvalidationLevel.Setup, BetterListViewInvalidationFlags.Position
+				this.Invalidate( BetterListViewInvalidationLevel.Setup, BetterListViewInvalidationFlags.Position
 					| BetterListViewInvalidationFlags.Draw );
 
 				this.RefreshView();
@@ -938,7 +936,7 @@ namespace ComponentOwl.BetterListView
 				if ( this.showGroupExpandButtons == value ) return;
 
 				this.showGroupExpandButtons = value;
-				this.InvalidateMeasure( BetterListViewInvalidationLevel.MeasureElements, BetterListViewInvalidationFlags.Position | BetterListViewInvalidationFlags.Draw );
+				this.Invalidate( BetterListViewInvalidationLevel.MeasureElements, BetterListViewInvalidationFlags.Position | BetterListViewInvalidationFlags.Draw );
 				this.RefreshView();
 			}
 		}
@@ -969,7 +967,7 @@ namespace ComponentOwl.BetterListView
 					( (IBetterListViewStateElement)item ).ChangeState( ElementState.Invalidated );
 				}
 
-				this.InvalidateMeasure( BetterListViewInvalidationLevel.Setup, BetterListViewInvalidationFlags.Position | BetterListViewInvalidationFlags.Draw );
+				this.Invalidate( BetterListViewInvalidationLevel.Setup, BetterListViewInvalidationFlags.Position | BetterListViewInvalidationFlags.Draw );
 				this.RefreshView();
 			}
 		}

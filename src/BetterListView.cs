@@ -273,9 +273,9 @@ namespace ComponentOwl.BetterListView
                 // A sub-item set to Default inherits the control-wide default horizontal
                 // alignment, so the editor lines up with how the cell is actually drawn.
                 TextAlignmentHorizontal textAlignmentHorizontal = (eventArgs.SubItem.AlignHorizontal != TextAlignmentHorizontal.Default) ? eventArgs.SubItem.AlignHorizontal : BetterListViewDefaults.DefaultTextAlignmentHorizontal;
-                // Only Right maps to MiddleRight. Every other horizontal alignment leaves the text
-                // box on MiddleLeft.
-                controlAlignment = (textAlignmentHorizontal != TextAlignmentHorizontal.Center) ? ((textAlignmentHorizontal != TextAlignmentHorizontal.Right) ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleRight) : ContentAlignment.MiddleLeft;
+                // Right maps to MiddleRight and Center to MiddleCenter. Every other horizontal
+                // alignment leaves the text box on MiddleLeft.
+                controlAlignment = (textAlignmentHorizontal != TextAlignmentHorizontal.Center) ? ((textAlignmentHorizontal != TextAlignmentHorizontal.Right) ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleRight) : ContentAlignment.MiddleCenter;
             }
             // The placement is rebuilt rather than changed in place, because only the alignment is
             // being set. The text and cell bounds are kept, and the third argument is fixed to
@@ -284,62 +284,6 @@ namespace ComponentOwl.BetterListView
             // A new text box is created on every request, so one editor instance is never shared
             // between edits.
             return new BetterListViewTextBoxEmbeddedControl();
-        }
-
-        protected virtual void OnDrawBackground(BetterListViewDrawBackgroundEventArgs eventArgs)
-        {
-            if (this.drawBackgroundHandler != null)
-            {
-                this.drawBackgroundHandler(this, eventArgs);
-            }
-        }
-
-        protected virtual void OnDrawColumnHeader(BetterListViewDrawColumnHeaderEventArgs eventArgs)
-        {
-            if (this.drawColumnHeaderHandler != null)
-            {
-                this.drawColumnHeaderHandler(this, eventArgs);
-            }
-        }
-
-        protected virtual void OnDrawColumnHeaderBackground(BetterListViewDrawColumnHeaderBackgroundEventArgs eventArgs)
-        {
-            if (this.drawColumnHeaderBackgroundHandler != null)
-            {
-                this.drawColumnHeaderBackgroundHandler(this, eventArgs);
-            }
-        }
-
-        protected virtual void OnDrawDragSelection(BetterListViewDrawDragSelectionEventArgs eventArgs)
-        {
-            if (this.drawDragSelectionHandler != null)
-            {
-                this.drawDragSelectionHandler(this, eventArgs);
-            }
-        }
-
-        protected virtual void OnDrawGroup(BetterListViewDrawGroupEventArgs eventArgs)
-        {
-            if (this.drawGroupHandler != null)
-            {
-                this.drawGroupHandler(this, eventArgs);
-            }
-        }
-
-        protected virtual void OnDrawGroupBackground(BetterListViewDrawGroupBackgroundEventArgs eventArgs)
-        {
-            if (this.drawGroupBackgroundHandler != null)
-            {
-                this.drawGroupBackgroundHandler(this, eventArgs);
-            }
-        }
-
-        protected virtual void OnDrawInsertionMark(BetterListViewDrawInsertionMarkEventArgs eventArgs)
-        {
-            if (this.drawInsertionMarkHandler != null)
-            {
-                this.drawInsertionMarkHandler(this, eventArgs);
-            }
         }
     }
 }

@@ -1,0 +1,94 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+
+namespace ComponentOwl.BetterListView
+{
+	/// <summary>A group of items, shown under its header when the control's ShowGroups is on.</summary>
+	public class BetterListViewGroup : BetterListViewElement
+	{
+		/// <summary>Font of group headers when the control sets none.</summary>
+		public static readonly Font FontDefault = new Font(SystemFonts.DefaultFont, FontStyle.Bold);
+
+		/// <summary>Colour of group header texts when the control sets none.</summary>
+		public static readonly Color ForeColorDefault = Color.FromArgb(30, 57, 145);
+
+		private string header = string.Empty;
+		private bool isExpanded = true;
+		private int imageIndex = -1;
+		internal BetterListView defaultOwner;
+		internal BetterListViewGroupBounds bounds;
+
+		/// <summary>Creates a group with no header.</summary>
+		public BetterListViewGroup()
+		{
+		}
+
+		/// <summary>Creates a group with the given header.</summary>
+		public BetterListViewGroup(string header)
+		{
+			this.header = header ?? string.Empty;
+		}
+
+		/// <summary>Gets the collection that holds the group.</summary>
+		[Browsable(false)]
+		public BetterListViewGroupCollection OwnerCollection
+		{
+			get { return this.ownerCollection as BetterListViewGroupCollection; }
+		}
+
+		/// <summary>Gets or sets the header text.</summary>
+		[Category("Appearance"), Description("Header text of the group"), DefaultValue("")]
+		public string Header
+		{
+			get { return this.header; }
+			set
+			{
+				this.header = value ?? string.Empty;
+				RefreshOwner(BetterListViewInvalidationLevel.MeasureElements);
+			}
+		}
+
+		/// <summary>Gets or sets whether the items of the group are shown.</summary>
+		[Category("Behavior"), Description("Whether the group shows its items"), DefaultValue(true)]
+		public bool IsExpanded
+		{
+			get { return this.isExpanded; }
+			set
+			{
+				if (this.isExpanded == value) return;
+				this.isExpanded = value;
+				RefreshOwner(BetterListViewInvalidationLevel.Setup);
+			}
+		}
+
+		/// <summary>Gets or sets the index of the header image in ImageListGroups, or -1.</summary>
+		[Category("Appearance"), Description("Image index of the group header"), DefaultValue(-1)]
+		public int ImageIndex
+		{
+			get { return this.imageIndex; }
+			set
+			{
+				this.imageIndex = value;
+				RefreshOwner(BetterListViewInvalidationLevel.MeasureElements);
+			}
+		}
+
+		/// <summary>Gets the items of the control that belong to this group.</summary>
+		[Browsable(false)]
+		public IList<BetterListViewItem> Items
+		{
+			get
+			{
+				BetterListView owner = this.OwnerControl ?? this.defaultOwner;
+				return owner == null ? new List<BetterListViewItem>().AsReadOnly() : owner.GetGroupItems(this).AsReadOnly();
+			}
+		}
+
+		/// <summary>Returns the header text.</summary>
+		public override string ToString()
+		{
+			return this.header;
+		}
+	}
+}
