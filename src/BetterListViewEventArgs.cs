@@ -9,7 +9,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawBackground event.</summary>
 	public class BetterListViewDrawBackgroundEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawBackgroundEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawBackgroundEventArgs(Graphics graphics, Rectangle bounds, bool drawSortedColumn, Rectangle sortedColumnBounds)
 		{
 			this.Graphics = graphics;
@@ -34,7 +34,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawColumnHeader event.</summary>
 	public class BetterListViewDrawColumnHeaderEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawColumnHeaderEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawColumnHeaderEventArgs(Graphics graphics, BetterListViewColumnHeader columnHeader, BetterListViewColumnHeaderBounds columnHeaderBounds, BetterListViewColumnHeaderStateInfo columnHeaderStateInfo)
 		{
 			this.Graphics = graphics;
@@ -59,7 +59,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawColumnHeaderBackground event.</summary>
 	public class BetterListViewDrawColumnHeaderBackgroundEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawColumnHeaderBackgroundEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawColumnHeaderBackgroundEventArgs(Graphics graphics, BetterListViewColumnHeader columnHeader, BetterListViewColumnHeaderBounds columnHeaderBounds, BetterListViewColumnHeaderStateInfo columnHeaderStateInfo)
 		{
 			this.Graphics = graphics;
@@ -84,7 +84,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawDragSelection event.</summary>
 	public class BetterListViewDrawDragSelectionEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawDragSelectionEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawDragSelectionEventArgs(Graphics graphics, Rectangle selectionRectangle)
 		{
 			this.Graphics = graphics;
@@ -101,7 +101,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawGroup event.</summary>
 	public class BetterListViewDrawGroupEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawGroupEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawGroupEventArgs(Graphics graphics, BetterListViewGroup group, BetterListViewGroupBounds groupBounds, BetterListViewGroupStateInfo groupStateInfo)
 		{
 			this.Graphics = graphics;
@@ -126,7 +126,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawGroupBackground event.</summary>
 	public class BetterListViewDrawGroupBackgroundEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawGroupBackgroundEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawGroupBackgroundEventArgs(Graphics graphics, BetterListViewGroup group, BetterListViewGroupBounds groupBounds)
 		{
 			this.Graphics = graphics;
@@ -147,7 +147,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawInsertionMark event.</summary>
 	public class BetterListViewDrawInsertionMarkEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawInsertionMarkEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawInsertionMarkEventArgs(Graphics graphics, Point location, int length, bool isHorizontal, Color color, bool isEnabled)
 		{
 			this.Graphics = graphics;
@@ -180,7 +180,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawItem event.</summary>
 	public class BetterListViewDrawItemEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawItemEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawItemEventArgs(Graphics graphics, BetterListViewItem item, BetterListViewItemBounds itemBounds, BetterListViewItemStateInfo itemStateInfo, bool drawEnabled, bool drawFocused, bool drawSelection)
 		{
 			this.Graphics = graphics;
@@ -217,7 +217,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DrawItemBackground event.</summary>
 	public class BetterListViewDrawItemBackgroundEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDrawItemBackgroundEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDrawItemBackgroundEventArgs(Graphics graphics, BetterListViewItem item, BetterListViewItemBounds itemBounds)
 		{
 			this.Graphics = graphics;
@@ -238,7 +238,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the FocusedItemChanged event.</summary>
 	public class BetterListViewFocusedItemChangedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewFocusedItemChangedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewFocusedItemChangedEventArgs(BetterListViewItem oldFocusedItem, BetterListViewItem newFocusedItem, BetterListViewGroup oldFocusedGroup, BetterListViewGroup newFocusedGroup)
 		{
 			this.OldFocusedItem = oldFocusedItem;
@@ -263,7 +263,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemSelectionChanged event.</summary>
 	public class BetterListViewItemSelectionChangedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemSelectionChangedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemSelectionChangedEventArgs(BetterListViewItem item, bool isSelected, BetterListViewSelectionChangeMode changeMode)
 		{
 			this.Item = item;
@@ -284,7 +284,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the SelectedItemsChanged event.</summary>
 	public class BetterListViewSelectedItemsChangedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewSelectedItemsChangedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewSelectedItemsChangedEventArgs(BetterListViewSelectionChangeMode changeMode)
 		{
 			this.ChangeMode = changeMode;
@@ -297,7 +297,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemCheck event.</summary>
 	public class BetterListViewItemCheckEventArgs : CancelEventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemCheckEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemCheckEventArgs(BetterListViewItem item, CheckState newValue, CheckState currentValue)
 		{
 			this.Item = item;
@@ -318,7 +318,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemChecked event.</summary>
 	public class BetterListViewItemCheckedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemCheckedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemCheckedEventArgs(BetterListViewItem item)
 		{
 			this.Item = item;
@@ -331,7 +331,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the CheckedItemsChanged event.</summary>
 	public class BetterListViewCheckedItemsChangedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewCheckedItemsChangedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewCheckedItemsChangedEventArgs(IList<BetterListViewItem> checkedItems)
 		{
 			this.CheckedItems = checkedItems;
@@ -344,7 +344,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the BeforeItemSort event.</summary>
 	public class BetterListViewBeforeItemSortEventArgs : CancelEventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewBeforeItemSortEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewBeforeItemSortEventArgs(IList<KeyValuePair<int, BetterListViewSortOrder>> sortList)
 		{
 			this.SortList = sortList;
@@ -357,7 +357,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the AfterItemSort event.</summary>
 	public class BetterListViewAfterItemSortEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewAfterItemSortEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewAfterItemSortEventArgs(bool columnClicked)
 		{
 			this.ColumnClicked = columnClicked;
@@ -370,7 +370,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for cancelable label editing events.</summary>
 	public class BetterListViewLabelEditCancelEventArgs : CancelEventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewLabelEditCancelEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewLabelEditCancelEventArgs(BetterListViewSubItem subItem, string label)
 		{
 			this.SubItem = subItem;
@@ -390,7 +390,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for label editing events.</summary>
 	public class BetterListViewLabelEditEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewLabelEditEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewLabelEditEventArgs(BetterListViewSubItem subItem, string label)
 		{
 			this.SubItem = subItem;
@@ -410,7 +410,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the AfterLabelEditEmbeddedControl event.</summary>
 	public class BetterListViewAfterLabelEditEmbeddedControlEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewAfterLabelEditEmbeddedControlEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewAfterLabelEditEmbeddedControlEventArgs(BetterListViewSubItem subItem, IBetterListViewEmbeddedControl control)
 		{
 			this.SubItem = subItem;
@@ -427,7 +427,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the RequestEmbeddedControl event.</summary>
 	public class BetterListViewRequestEmbeddedControlEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewRequestEmbeddedControlEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewRequestEmbeddedControlEventArgs(BetterListViewSubItem subItem, BetterListViewEmbeddedControlPlacement controlPlacement)
 		{
 			this.SubItem = subItem;
@@ -444,7 +444,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the BeforeDrag event.</summary>
 	public class BetterListViewBeforeDragEventArgs : CancelEventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewBeforeDragEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewBeforeDragEventArgs(IList<BetterListViewItem> items)
 		{
 			this.Items = items;
@@ -457,7 +457,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemDrag event.</summary>
 	public class BetterListViewItemDragEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemDragEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemDragEventArgs(IList<BetterListViewItem> items)
 		{
 			this.Items = items;
@@ -470,7 +470,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DragDropEffectSetting event.</summary>
 	public class BetterListViewDragDropEffectSettingEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDragDropEffectSettingEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDragDropEffectSettingEventArgs(IDataObject data, DragDropEffects allowedEffect, DragDropEffects effect, bool isItemReorder)
 		{
 			this.Data = data;
@@ -495,7 +495,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemDrop event.</summary>
 	public class BetterListViewItemDropEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemDropEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemDropEventArgs(IDataObject data, BetterListViewItem targetItem, int insertionIndex, DragDropEffects effect)
 		{
 			this.Data = data;
@@ -520,7 +520,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the DragDropException event.</summary>
 	public class BetterListViewDragDropExceptionEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewDragDropExceptionEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewDragDropExceptionEventArgs(Exception exception)
 		{
 			this.Exception = exception;
@@ -533,7 +533,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the HitTestChanged event.</summary>
 	public class BetterListViewHitTestChangedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewHitTestChangedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewHitTestChangedEventArgs(BetterListViewHitTestInfo hitTestInfoOld, BetterListViewHitTestInfo hitTestInfoNew)
 		{
 			this.HitTestInfoOld = hitTestInfoOld;
@@ -550,7 +550,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemMouseHover event.</summary>
 	public class BetterListViewItemMouseHoverEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemMouseHoverEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemMouseHoverEventArgs(BetterListViewItem item, BetterListViewSubItem subItem)
 		{
 			this.Item = item;
@@ -567,7 +567,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemActivate event.</summary>
 	public class BetterListViewItemActivateEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemActivateEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemActivateEventArgs(BetterListViewItem item)
 		{
 			this.Item = item;
@@ -580,7 +580,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ColumnClick event.</summary>
 	public class BetterListViewColumnClickEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewColumnClickEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewColumnClickEventArgs(BetterListViewColumnHeader columnHeader)
 		{
 			this.ColumnHeader = columnHeader;
@@ -593,7 +593,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ColumnClicked event.</summary>
 	public class BetterListViewColumnClickedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewColumnClickedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewColumnClickedEventArgs(BetterListViewColumnHeader columnHeader)
 		{
 			this.ColumnHeader = columnHeader;
@@ -606,7 +606,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ColumnReorder event.</summary>
 	public class BetterListViewColumnReorderEventArgs : CancelEventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewColumnReorderEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewColumnReorderEventArgs(BetterListViewColumnHeader columnHeader, int newIndex)
 		{
 			this.ColumnHeader = columnHeader;
@@ -623,7 +623,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ColumnReordered event.</summary>
 	public class BetterListViewColumnReorderedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewColumnReorderedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewColumnReorderedEventArgs(BetterListViewColumnHeader columnHeader, int newIndex)
 		{
 			this.ColumnHeader = columnHeader;
@@ -640,7 +640,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ColumnWidthChanging event.</summary>
 	public class BetterListViewColumnWidthChangingEventArgs : CancelEventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewColumnWidthChangingEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewColumnWidthChangingEventArgs(BetterListViewColumnHeader columnHeader, int newWidth)
 		{
 			this.ColumnHeader = columnHeader;
@@ -657,7 +657,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ColumnWidthChanged event.</summary>
 	public class BetterListViewColumnWidthChangedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewColumnWidthChangedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewColumnWidthChangedEventArgs(BetterListViewColumnHeader columnHeader, int newWidth)
 		{
 			this.ColumnHeader = columnHeader;
@@ -674,7 +674,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the GroupCollapse event.</summary>
 	public class BetterListViewGroupCollapseEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewGroupCollapseEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewGroupCollapseEventArgs(BetterListViewGroup group)
 		{
 			this.Group = group;
@@ -687,7 +687,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the GroupExpand event.</summary>
 	public class BetterListViewGroupExpandEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewGroupExpandEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewGroupExpandEventArgs(BetterListViewGroup group)
 		{
 			this.Group = group;
@@ -700,7 +700,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ViewChanged event.</summary>
 	public class BetterListViewViewChangedEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewViewChangedEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewViewChangedEventArgs(BetterListViewView oldView, BetterListViewView newView)
 		{
 			this.OldView = oldView;
@@ -717,7 +717,7 @@ namespace ComponentOwl.BetterListView
 	/// <summary>Provides data for the ItemSearch event.</summary>
 	public class BetterListViewItemSearchEventArgs : EventArgs
 	{
-		/// <summary>Initializes a new instance of the <see cref="BetterListViewItemSearchEventArgs"/> class.</summary>
+		/// <summary>Creates the event data.</summary>
 		public BetterListViewItemSearchEventArgs(string queryString, BetterListViewItem item)
 		{
 			this.QueryString = queryString;
