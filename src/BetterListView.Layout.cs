@@ -82,7 +82,9 @@ namespace ComponentOwl.BetterListView
 		private void SetupVisibleElements()
 		{
 			this.visibleColumns.Clear();
-			if (ColumnsVisible) this.visibleColumns.AddRange(this.columns);
+			this.columnOrder.RemoveAll(column => !ReferenceEquals(column.OwnerControl, this));
+			this.columnOrder.AddRange(this.columns.Except(this.columnOrder).ToList());
+			if (ColumnsVisible) this.visibleColumns.AddRange(this.columnOrder);
 			this.visibleGroups.Clear();
 			this.visibleItems.Clear();
 			this.groupItems.Clear();
