@@ -57,28 +57,12 @@ namespace ComponentOwl.BetterListView
 	}
 
 	/// <summary>Provides data for the DrawColumnHeaderBackground event.</summary>
-	public class BetterListViewDrawColumnHeaderBackgroundEventArgs : EventArgs
+	public class BetterListViewDrawColumnHeaderBackgroundEventArgs : BetterListViewDrawColumnHeaderEventArgs
 	{
 		/// <summary>Creates the event data.</summary>
-		public BetterListViewDrawColumnHeaderBackgroundEventArgs(Graphics graphics, BetterListViewColumnHeader columnHeader, BetterListViewColumnHeaderBounds columnHeaderBounds, BetterListViewColumnHeaderStateInfo columnHeaderStateInfo)
+		public BetterListViewDrawColumnHeaderBackgroundEventArgs(Graphics graphics, BetterListViewColumnHeader columnHeader, BetterListViewColumnHeaderBounds columnHeaderBounds, BetterListViewColumnHeaderStateInfo columnHeaderStateInfo) : base(graphics, columnHeader, columnHeaderBounds, columnHeaderStateInfo)
 		{
-			this.Graphics = graphics;
-			this.ColumnHeader = columnHeader;
-			this.ColumnHeaderBounds = columnHeaderBounds;
-			this.ColumnHeaderStateInfo = columnHeaderStateInfo;
 		}
-
-		/// <summary>Gets the graphics object used for drawing.</summary>
-		public Graphics Graphics { get; }
-
-		/// <summary>Gets the column header to draw.</summary>
-		public BetterListViewColumnHeader ColumnHeader { get; }
-
-		/// <summary>Gets the bounds of the column header.</summary>
-		public BetterListViewColumnHeaderBounds ColumnHeaderBounds { get; }
-
-		/// <summary>Gets the state information of the column header.</summary>
-		public BetterListViewColumnHeaderStateInfo ColumnHeaderStateInfo { get; }
 	}
 
 	/// <summary>Provides data for the DrawDragSelection event.</summary>
@@ -591,16 +575,12 @@ namespace ComponentOwl.BetterListView
 	}
 
 	/// <summary>Provides data for the ColumnClicked event.</summary>
-	public class BetterListViewColumnClickedEventArgs : EventArgs
+	public class BetterListViewColumnClickedEventArgs : BetterListViewColumnClickEventArgs
 	{
 		/// <summary>Creates the event data.</summary>
-		public BetterListViewColumnClickedEventArgs(BetterListViewColumnHeader columnHeader)
+		public BetterListViewColumnClickedEventArgs(BetterListViewColumnHeader columnHeader) : base(columnHeader)
 		{
-			this.ColumnHeader = columnHeader;
 		}
-
-		/// <summary>Gets the column header.</summary>
-		public BetterListViewColumnHeader ColumnHeader { get; }
 	}
 
 	/// <summary>Provides data for the ColumnReorder event.</summary>
@@ -685,16 +665,12 @@ namespace ComponentOwl.BetterListView
 	}
 
 	/// <summary>Provides data for the GroupExpand event.</summary>
-	public class BetterListViewGroupExpandEventArgs : EventArgs
+	public class BetterListViewGroupExpandEventArgs : BetterListViewGroupCollapseEventArgs
 	{
 		/// <summary>Creates the event data.</summary>
-		public BetterListViewGroupExpandEventArgs(BetterListViewGroup group)
+		public BetterListViewGroupExpandEventArgs(BetterListViewGroup group) : base(group)
 		{
-			this.Group = group;
 		}
-
-		/// <summary>Gets the group being expanded.</summary>
-		public BetterListViewGroup Group { get; }
 	}
 
 	/// <summary>Provides data for the ViewChanged event.</summary>

@@ -388,41 +388,11 @@ namespace ComponentOwl.BetterListView
 		/// <summary>Places a rectangle of the given size inside bounds by the alignment.</summary>
 		private static Rectangle AlignRectangle(Rectangle bounds, Size size, ContentAlignment alignment)
 		{
-			int x;
-			int y;
-			switch (alignment)
-			{
-				case ContentAlignment.TopCenter:
-				case ContentAlignment.MiddleCenter:
-				case ContentAlignment.BottomCenter:
-					x = bounds.Left + (bounds.Width - size.Width) / 2;
-					break;
-				case ContentAlignment.TopRight:
-				case ContentAlignment.MiddleRight:
-				case ContentAlignment.BottomRight:
-					x = bounds.Right - size.Width;
-					break;
-				default:
-					x = bounds.Left;
-					break;
-			}
-			switch (alignment)
-			{
-				case ContentAlignment.MiddleLeft:
-				case ContentAlignment.MiddleCenter:
-				case ContentAlignment.MiddleRight:
-					y = bounds.Top + (bounds.Height - size.Height) / 2;
-					break;
-				case ContentAlignment.BottomLeft:
-				case ContentAlignment.BottomCenter:
-				case ContentAlignment.BottomRight:
-					y = bounds.Bottom - size.Height;
-					break;
-				default:
-					y = bounds.Top;
-					break;
-			}
-			return new Rectangle(new Point(x, y), size);
+			// ContentAlignment holds one bit a cell of a 3 x 3 grid, four bits a row.
+			int value = (int)alignment;
+			int column = (value & 0x222) != 0 ? 1 : ((value & 0x444) != 0 ? 2 : 0);
+			int row = (value & 0x070) != 0 ? 1 : ((value & 0x700) != 0 ? 2 : 0);
+			return new Rectangle(bounds.Left + (bounds.Width - size.Width) * column / 2, bounds.Top + (bounds.Height - size.Height) * row / 2, size.Width, size.Height);
 		}
 
 		/// <summary>Gets the TextRenderer flag of a horizontal alignment; Default is Left.</summary>
