@@ -3,8 +3,7 @@ using System.ComponentModel;
 namespace ComponentOwl.BetterListView
 {
 	/// <summary>Base of items, columns and groups: owner collection, index and layout state.</summary>
-	[ToolboxItem(false), DesignTimeVisible(false)]
-	public abstract class BetterListViewElement : Component, IBetterListViewStateElement
+	public abstract class BetterListViewElement : IBetterListViewStateElement
 	{
 		internal object ownerCollection;
 		internal int index = -1;
