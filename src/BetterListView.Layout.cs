@@ -81,6 +81,8 @@ namespace ComponentOwl.BetterListView
 
 		private void SetupVisibleElements()
 		{
+			// Changing the scroll bars can paint before the ranges are found again; they must not index the cleared lists.
+			this.columnRange = this.groupRange = this.itemRange = BetterListViewRange.Empty;
 			this.visibleColumns.Clear();
 			this.columnOrder.RemoveAll(column => !ReferenceEquals(column.OwnerControl, this));
 			this.columnOrder.AddRange(this.columns.Except(this.columnOrder).ToList());
@@ -319,7 +321,8 @@ namespace ComponentOwl.BetterListView
 		private void UpdateVisibleRanges()
 		{
 			Rectangle itemArea = this.ItemArea;
-			this.columnRange = FindRange(this.visibleColumns, column => column.bounds.BoundsOuter, new Rectangle(0, 0, this.viewSize.Width, Math.Max(1, this.headerHeight)));
+			// Columns count by their horizontal extent: their cells show even when HeaderStyle None hides the headers.
+			this.columnRange = FindRange(this.visibleColumns, column => new Rectangle(column.bounds.BoundsOuter.Left, 0, column.Width, 1), new Rectangle(0, 0, this.viewSize.Width, 1));
 			this.groupRange = FindRange(this.visibleGroups, group => group.bounds.BoundsOuter, itemArea);
 			this.itemRange = FindRange(this.visibleItems, item => item.bounds.BoundsOuter, itemArea);
 		}

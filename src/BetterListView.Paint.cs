@@ -48,7 +48,7 @@ namespace ComponentOwl.BetterListView
 			graphics.ResetClip();
 
 			Rectangle headerArea = this.HeaderArea;
-			if (!headerArea.IsEmpty)
+			if (headerArea.Height > 0)
 			{
 				graphics.SetClip(headerArea);
 				int right = 0;

@@ -111,7 +111,7 @@ namespace ComponentOwl.BetterListView
 				value = value ?? string.Empty;
 				if (this.displayMember == value) return;
 				this.displayMember = value;
-				BindData();
+				if (this.dataSource != null) BindData();
 				OnDisplayMemberChanged(EventArgs.Empty);
 			}
 		}

@@ -300,10 +300,14 @@ namespace ComponentOwl.BetterListView
 			BetterListViewItem item = e.Item;
 			BetterListViewItemBounds bounds = e.ItemBounds;
 			if (bounds == null) return;
+			// The selection painter draws the focus of highlighted items only.
+			if (stage == ItemPaintStage.None && e.DrawFocused && (e.ItemStateInfo.ItemState & BetterListViewItemState.Focused) != 0) ControlPaint.DrawFocusRectangle(g, bounds.BoundsSelection);
 			if (!bounds.BoundsCheckBox.IsEmpty)
 			{
 				Size glyphSize = CheckBoxRenderer.GetGlyphSize(g, checkBoxState);
-				CheckBoxRenderer.DrawCheckBox(g, AlignRectangle(bounds.BoundsCheckBox, glyphSize, ContentAlignment.MiddleCenter).Location, checkBoxState);
+				Rectangle box = AlignRectangle(bounds.BoundsCheckBox, glyphSize, ContentAlignment.MiddleCenter);
+				if (Application.RenderWithVisualStyles) CheckBoxRenderer.DrawCheckBox(g, box.Location, checkBoxState);
+				else DrawFlatCheckBox(g, box, checkBoxState);
 			}
 			if (imageList != null && !bounds.BoundsImage.IsEmpty && item.ImageIndex >= 0 && item.ImageIndex < imageList.Images.Count)
 			{
@@ -351,6 +355,23 @@ namespace ComponentOwl.BetterListView
 					DrawSearchHighlight(g, subItem.Text, item.searchMatchStart, item.searchMatchLength, font, rectangle, textAlignmentVertical, colorSearchHighlight, colorSearchHighlightBorder, colorSearchHighlightText);
 				}
 			}
+		}
+
+		/// <summary>Draws a flat check box with a dark border (the classic 3D one is faint under Mono).</summary>
+		private static void DrawFlatCheckBox(Graphics g, Rectangle box, CheckBoxState state)
+		{
+			bool disabled = state == CheckBoxState.UncheckedDisabled || state == CheckBoxState.CheckedDisabled;
+			g.FillRectangle(disabled ? SystemBrushes.Control : SystemBrushes.Window, box);
+			if (state >= CheckBoxState.CheckedNormal && state <= CheckBoxState.CheckedDisabled)
+			{
+				using (var pen = new Pen(disabled ? SystemColors.GrayText : SystemColors.WindowText))
+				{
+					for (int y = box.Top + 5; y < box.Top + 8; y++) g.DrawLines(pen, new[] { new Point(box.Left + 3, y), new Point(box.Left + 5, y + 2), new Point(box.Left + 9, y - 2) });
+				}
+			}
+
+			Color border = disabled ? SystemColors.GrayText : state == CheckBoxState.UncheckedHot || state == CheckBoxState.CheckedHot ? SystemColors.Highlight : SystemColors.ControlDarkDark;
+			using (var pen = new Pen(border)) g.DrawRectangle(pen, box.X, box.Y, box.Width - 1, box.Height - 1);
 		}
 
 		/// <summary>Draws the matched part of a left-aligned single-line label over a highlight box.</summary>

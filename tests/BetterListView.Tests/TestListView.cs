@@ -2,6 +2,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using ComponentOwl.BetterListView;
 
+// WinForms under Mono is not thread-safe: the test classes run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace BetterListView.Tests
 {
 	/// <summary>A list hosted by a shown form, with three columns and items, as the tests use it.</summary>
