@@ -74,6 +74,10 @@ namespace ComponentOwl.BetterListView
 			}
 		}
 
+		/// <summary>Gets or sets the tool-tip text of the header.</summary>
+		[Category("Behavior"), Description("ToolTip text of the header"), DefaultValue(null)]
+		public string ToolTipText { get; set; }
+
 		/// <summary>Gets the items of the control that belong to this group.</summary>
 		[Browsable(false)]
 		public IList<BetterListViewItem> Items
