@@ -7,7 +7,6 @@ namespace ComponentOwl.BetterListView
 	{
 		private string text = string.Empty;
 		private int width = 100;
-		private int imageIndex = -1;
 		internal BetterListViewColumnHeaderBounds bounds;
 
 		/// <summary>Creates a column with no text.</summary>
@@ -54,22 +53,6 @@ namespace ComponentOwl.BetterListView
 				RefreshOwner(BetterListViewInvalidationLevel.MeasureElements);
 			}
 		}
-
-		/// <summary>Gets or sets the index of the header image in ImageListColumns, or -1.</summary>
-		[Category("Appearance"), Description("Image index of the header"), DefaultValue(-1)]
-		public int ImageIndex
-		{
-			get { return this.imageIndex; }
-			set
-			{
-				this.imageIndex = value;
-				RefreshOwner(BetterListViewInvalidationLevel.MeasureElements);
-			}
-		}
-
-		/// <summary>Gets or sets the tool-tip text of the header.</summary>
-		[Category("Behavior"), Description("ToolTip text of the header"), DefaultValue(null)]
-		public string ToolTipText { get; set; }
 
 		/// <summary>Gets the drawing style of the header: the control's HeaderStyle.</summary>
 		public BetterListViewColumnHeaderStyle CalculateDrawingStyle(BetterListView listView)

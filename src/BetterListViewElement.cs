@@ -8,6 +8,7 @@ namespace ComponentOwl.BetterListView
 		internal object ownerCollection;
 		internal int index = -1;
 		internal ElementState state = ElementState.Invalidated;
+		private int imageIndex = -1;
 
 		/// <summary>Gets the index of the element in its collection, or -1.</summary>
 		[Browsable(false)]
@@ -15,6 +16,22 @@ namespace ComponentOwl.BetterListView
 		{
 			get { return this.index; }
 		}
+
+		/// <summary>Gets or sets the index of the element's image in the image list the control uses for it, or -1.</summary>
+		[Category("Appearance"), Description("Image index of the element"), DefaultValue(-1)]
+		public int ImageIndex
+		{
+			get { return this.imageIndex; }
+			set
+			{
+				this.imageIndex = value;
+				RefreshOwner(BetterListViewInvalidationLevel.MeasureElements);
+			}
+		}
+
+		/// <summary>Gets or sets the tool-tip text of the element.</summary>
+		[Category("Behavior"), Description("ToolTip text of the element"), DefaultValue(null)]
+		public string ToolTipText { get; set; }
 
 		/// <summary>Gets the control that holds the element, or null.</summary>
 		internal BetterListView OwnerControl

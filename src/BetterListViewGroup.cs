@@ -15,7 +15,6 @@ namespace ComponentOwl.BetterListView
 
 		private string header = string.Empty;
 		private bool isExpanded = true;
-		private int imageIndex = -1;
 		internal BetterListView defaultOwner;
 		internal BetterListViewGroupBounds bounds;
 
@@ -61,22 +60,6 @@ namespace ComponentOwl.BetterListView
 				RefreshOwner(BetterListViewInvalidationLevel.Setup);
 			}
 		}
-
-		/// <summary>Gets or sets the index of the header image in ImageListGroups, or -1.</summary>
-		[Category("Appearance"), Description("Image index of the group header"), DefaultValue(-1)]
-		public int ImageIndex
-		{
-			get { return this.imageIndex; }
-			set
-			{
-				this.imageIndex = value;
-				RefreshOwner(BetterListViewInvalidationLevel.MeasureElements);
-			}
-		}
-
-		/// <summary>Gets or sets the tool-tip text of the header.</summary>
-		[Category("Behavior"), Description("ToolTip text of the header"), DefaultValue(null)]
-		public string ToolTipText { get; set; }
 
 		/// <summary>Gets the items of the control that belong to this group.</summary>
 		[Browsable(false)]

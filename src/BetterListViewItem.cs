@@ -8,7 +8,6 @@ namespace ComponentOwl.BetterListView
 	{
 		private readonly BetterListViewSubItemCollection subItems;
 		private BetterListViewGroup group;
-		private int imageIndex = -1;
 		private Color backColor = Color.Empty;
 		internal bool isChecked;
 		internal BetterListViewItemBounds bounds;
@@ -101,18 +100,6 @@ namespace ComponentOwl.BetterListView
 			}
 		}
 
-		/// <summary>Gets or sets the index of the item's image in the control's image list, or -1.</summary>
-		[Category("Appearance"), Description("Image index of the item"), DefaultValue(-1)]
-		public int ImageIndex
-		{
-			get { return this.imageIndex; }
-			set
-			{
-				this.imageIndex = value;
-				RefreshOwner(BetterListViewInvalidationLevel.MeasureElements);
-			}
-		}
-
 		/// <summary>Gets or sets the background colour of the item; Empty draws none.</summary>
 		[Category("Appearance"), Description("Background color of the item")]
 		public Color BackColor
@@ -124,10 +111,6 @@ namespace ComponentOwl.BetterListView
 				RefreshOwner(BetterListViewInvalidationLevel.None);
 			}
 		}
-
-		/// <summary>Gets or sets the tool-tip text of the item.</summary>
-		[Category("Behavior"), Description("ToolTip text of the item"), DefaultValue(null)]
-		public string ToolTipText { get; set; }
 
 		/// <summary>Gets or sets whether the item is selected.</summary>
 		[Browsable(false)]
