@@ -73,7 +73,9 @@ namespace ComponentOwl.BetterListView
 			if (!this.insertionMark.IsEmpty) DrawInsertionMarkAt(graphics, this.insertionMark.Index);
 			if (this.stateInfo.State == BetterListViewState.DragSelection)
 			{
+				graphics.SetClip(itemArea);
 				OnDrawDragSelection(new BetterListViewDrawDragSelectionEventArgs(graphics, DragSelectionRectangle(PointToClient(MousePosition))));
+				graphics.ResetClip();
 			}
 
 			base.OnPaint(e);
