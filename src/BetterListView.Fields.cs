@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace ComponentOwl.BetterListView
 {
-	public partial class BetterListView
+	public partial class BetterListView : IBetterListViewOwned
 	{
 		private static readonly Color defaultValue_ColorColumnResizeLine = Color.Black;
 		private static readonly Color defaultValue_ColorGridLines = Color.FromArgb(226, 226, 226);
@@ -176,13 +176,19 @@ namespace ComponentOwl.BetterListView
 		private BetterListViewSelectedItemsChangedEventHandler selectedItemsChangedHandler;
 		private BetterListViewViewChangedEventHandler viewChangedHandler;
 
+		/// <summary>Gets this control: it owns the default group.</summary>
+		BetterListView IBetterListViewOwned.OwnerControl
+		{
+			get { return this; }
+		}
+
 		/// <summary>Creates an empty list in Details view.</summary>
 		public BetterListView()
 		{
 			this.itemCollection = new BetterListViewItemCollection(this);
 			this.columns = new BetterListViewColumnHeaderCollection(this);
 			this.groups = new BetterListViewGroupCollection(this);
-			this.defaultGroup = new BetterListViewGroup("Default") { defaultOwner = this };
+			this.defaultGroup = new BetterListViewGroup("Default") { ownerCollection = this };
 			this.checkedItemCollection = new BetterListViewCheckedItemCollection(this);
 			this.checkedIndexCollection = new BetterListViewCheckedIndexCollection(this);
 			this.selectedItems = this.selection.AsReadOnly();

@@ -110,7 +110,6 @@ namespace ComponentOwl.BetterListView
 		{
 			if (group.IsExpanded == expanded) return;
 			group.IsExpanded = expanded;
-			OnElementsChanged(null);
 			if (expanded) OnGroupExpand(new BetterListViewGroupExpandEventArgs(group));
 			else OnGroupCollapse(new BetterListViewGroupCollapseEventArgs(group));
 		}

@@ -173,7 +173,7 @@ namespace ComponentOwl.BetterListView
 			if (removed != null)
 			{
 				SelectionSet(this.selection, BetterListViewSelectionChangeMode.UserCode);
-				if (this.focusedIndex.Element != null && this.focusedIndex.Element.OwnerControl != this && !ReferenceEquals(this.focusedIndex.Element, this.defaultGroup))
+				if (this.focusedIndex.Element != null && this.focusedIndex.Element.OwnerControl != this)
 				{
 					SetFocusIndex(BetterListViewItemCollection2.Empty, BetterListViewSelectionChangeMode.UserCode);
 				}

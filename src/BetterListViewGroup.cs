@@ -15,7 +15,6 @@ namespace ComponentOwl.BetterListView
 
 		private string header = string.Empty;
 		private bool isExpanded = true;
-		internal BetterListView defaultOwner;
 		internal BetterListViewGroupBounds bounds;
 
 		/// <summary>Creates a group with no header.</summary>
@@ -67,7 +66,7 @@ namespace ComponentOwl.BetterListView
 		{
 			get
 			{
-				BetterListView owner = this.OwnerControl ?? this.defaultOwner;
+				BetterListView owner = this.OwnerControl;
 				return owner == null ? new List<BetterListViewItem>().AsReadOnly() : owner.GetGroupItems(this).AsReadOnly();
 			}
 		}

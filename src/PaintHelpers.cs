@@ -153,7 +153,7 @@ namespace ComponentOwl.BetterListView
 		public static void DrawGroupBackground(Graphics graphics, BetterListViewGroup group, BetterListViewGroupBounds bounds)
 		{
 			if (bounds == null || bounds.BoundsHeader.IsEmpty) return;
-			BetterListView owner = group.OwnerControl ?? group.defaultOwner;
+			BetterListView owner = group.OwnerControl;
 			Color color = owner != null ? owner.ForeColorGroups : BetterListViewGroup.ForeColorDefault;
 			using (var brush = new SolidBrush(Color.FromArgb(16, color)))
 			{
@@ -168,7 +168,7 @@ namespace ComponentOwl.BetterListView
 			BetterListViewGroup group = e.Group;
 			BetterListViewGroupBounds bounds = e.GroupBounds;
 			if (bounds == null || bounds.BoundsHeader.IsEmpty) return;
-			BetterListView owner = group.OwnerControl ?? group.defaultOwner;
+			BetterListView owner = group.OwnerControl;
 			Font font = owner != null ? owner.FontGroups : BetterListViewGroup.FontDefault;
 			Color foreColor = owner != null ? owner.ForeColorGroups : BetterListViewGroup.ForeColorDefault;
 			Color textColor = enabled ? foreColor : SystemColors.GrayText;
