@@ -30,6 +30,7 @@ namespace ComponentOwl.BetterListView
 		{
 			base.OnMouseDown(e);
 			Focus();
+			this.dragSelectionPending = false;
 			if (this.readOnly) return;
 			this.mouseDownModifiers = this.selection_reflectModifierKeys ? ModifierKeys : Keys.None;
 			this.selection_reflectModifierKeys = true;
@@ -40,7 +41,6 @@ namespace ComponentOwl.BetterListView
 			this.wasSelected = item != null && this.selection.Contains(item);
 			this.wasFocusedAndSelected = this.wasSelected && ReferenceEquals(this.focusedIndex.Element, item);
 			this.selectOnMouseUp = false;
-			this.dragSelectionPending = false;
 			if (e.Button == MouseButtons.Right && item != null && !this.wasSelected) SelectItem(hit, Keys.None);
 			else if (e.Button != MouseButtons.Left) return;
 			else if ((hit.Locations & Locations.ColumnHeaderBorder) != 0)

@@ -134,6 +134,21 @@ namespace BetterListView.Tests
 		}
 
 		[Fact]
+		public void ReadOnlyStartsNoDragSelection()
+		{
+			using (var lv = new TestListView())
+			{
+				int before = 0;
+				lv.BeforeDragSelection += (s, e) => before++;
+				lv.Click(new Point(200, 250));
+				lv.ReadOnly = true;
+				Drag(lv, lv.LabelPoint(lv.Items[1]), lv.LabelPoint(lv.Items[3]));
+				Assert.Equal(0, before);
+				Assert.Empty(lv.SelectedItems);
+			}
+		}
+
+		[Fact]
 		public void WheelScrolls()
 		{
 			using (var lv = new TestListView(50))
