@@ -261,9 +261,14 @@ namespace ComponentOwl.BetterListView
 			if (style == BetterListViewColumnHeaderStyle.Sortable)
 			{
 				bool ascending = GetSortOrder(column) == BetterListViewSortOrder.Ascending;
+				var previous = this.sortList.ToList();
 				this.sortList.Clear();
 				this.sortList.Add(new KeyValuePair<int, BetterListViewSortOrder>(column.Index, ascending ? BetterListViewSortOrder.Descending : BetterListViewSortOrder.Ascending));
-				TrySortAndUpdateView(true, false);
+				if (!TrySortAndUpdateView(true, false))
+				{
+					this.sortList.Clear();
+					this.sortList.AddRange(previous);
+				}
 			}
 
 			OnColumnClicked(new BetterListViewColumnClickedEventArgs(column));

@@ -189,6 +189,9 @@ namespace BetterListView.Tests
 				lv.Click(new Point(50, 10));
 				Assert.Equal("Item 4", lv.Items[0].Text);
 				Assert.Equal(22, clicks);
+				lv.BeforeItemSort += (s, e) => e.Cancel = true;
+				lv.Click(new Point(50, 10));
+				Assert.Equal(BetterListViewSortOrder.Descending, lv.sortList.Single().Value);
 			}
 		}
 
