@@ -29,6 +29,7 @@ namespace ComponentOwl.BetterListView
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
+			CheckForPerform(true);
 			Focus();
 			this.dragSelectionPending = false;
 			if (this.readOnly) return;

@@ -77,6 +77,21 @@ namespace BetterListView.Tests
 		}
 
 		[Fact]
+		public void ClickElsewhereEndsCustomEdit()
+		{
+			using (var list = List())
+			{
+				var editor = new Editor();
+				list.LabelEditModeItems = BetterListViewLabelEditMode.CustomControl;
+				list.RequestEmbeddedControl += (s, e) => editor;
+				list.KeyDownOf(Keys.F2);
+				list.Click(list.LabelPoint(list.Items[3]));
+				Assert.Null(editor.Parent);
+				Assert.Equal("custom", list.Items[1].Text);
+			}
+		}
+
+		[Fact]
 		public void EnterAcceptsUnlessRejected()
 		{
 			using (var list = List())
