@@ -460,12 +460,6 @@ namespace ComponentOwl.BetterListView
 			this.contextMenuStrip?.Show(this, bounds.IntersectsWith(this.ItemArea) ? new Point(bounds.Left, bounds.Bottom) : new Point(ClientSize.Width / 2, ClientSize.Height / 2));
 		}
 
-		private void Redraw()
-		{
-			Invalidate(BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw);
-			RefreshView();
-		}
-
 		/// <summary>Typed characters search.</summary>
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{

@@ -64,6 +64,16 @@ namespace BetterListView.Tests
 		}
 
 		[Fact]
+		public void ForeColorColumnsRepaintsTheShownControl()
+		{
+			using var lv = new TestListView();
+			int invalidated = 0;
+			lv.Invalidated += (_, e) => invalidated++;
+			lv.ForeColorColumns = Color.Red;
+			Assert.NotEqual(0, invalidated);
+		}
+
+		[Fact]
 		public void AppearancePropertiesChangeTheDrawing()
 		{
 			using var lv = new TestListView();
