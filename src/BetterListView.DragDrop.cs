@@ -129,9 +129,7 @@ namespace ComponentOwl.BetterListView
 			this.dropExpandTimer.Stop();
 			BetterListViewGroup group = this.dropExpandGroup;
 			this.dropExpandGroup = null;
-			if (group == null || group.IsExpanded) return;
-			group.IsExpanded = true;
-			OnGroupExpand(new BetterListViewGroupExpandEventArgs(group));
+			if (group != null) SetGroupExpanded(group, true);
 		}
 
 		private void ClearDropTarget()
@@ -146,8 +144,7 @@ namespace ComponentOwl.BetterListView
 			if (mark == this.insertionMark && ReferenceEquals(item, this.dropHighlightItem)) return;
 			this.insertionMark = mark;
 			this.dropHighlightItem = item;
-			Invalidate(BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw);
-			RefreshView();
+			Redraw();
 		}
 	}
 }

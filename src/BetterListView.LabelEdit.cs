@@ -59,8 +59,7 @@ namespace ComponentOwl.BetterListView
 			embeddedControl.RequestAccept += OnEmbeddedControlRequestAccept;
 			embeddedControl.RequestCancel += OnEmbeddedControlRequestCancel;
 			control.Focus();
-			Invalidate(BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw);
-			RefreshView();
+			Redraw();
 			return true;
 		}
 
@@ -94,8 +93,7 @@ namespace ComponentOwl.BetterListView
 
 			// Disposed last, so handlers above can still read the control.
 			control.Dispose();
-			Invalidate(BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw);
-			RefreshView();
+			Redraw();
 		}
 
 		private void OnEmbeddedControlRequestAccept(object sender, EventArgs e)

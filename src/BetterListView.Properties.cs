@@ -201,8 +201,7 @@ namespace ComponentOwl.BetterListView
 		{
 			if (EqualityComparer<T>.Default.Equals(field, value)) return;
 			field = value;
-			Invalidate(BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw);
-			RefreshView();
+			Redraw();
 		}
 
 		private void BindData()

@@ -56,8 +56,7 @@ namespace ComponentOwl.BetterListView
 			item.isChecked = value;
 			OnItemChecked(new BetterListViewItemCheckedEventArgs(item));
 			OnCheckedItemsChanged(new BetterListViewCheckedItemsChangedEventArgs(this.checkedItemCollection.ToList()));
-			Invalidate(BetterListViewInvalidationLevel.None, BetterListViewInvalidationFlags.Draw);
-			RefreshView();
+			Redraw();
 			return true;
 		}
 

@@ -25,12 +25,6 @@ namespace ComponentOwl.BetterListView
 			get { return Snapshot()[index]; }
 		}
 
-		/// <summary>Gets whether the view holds the value.</summary>
-		public bool Contains(T value)
-		{
-			return Snapshot().Contains(value);
-		}
-
 		/// <summary>Enumerates the view.</summary>
 		public IEnumerator<T> GetEnumerator()
 		{

@@ -21,13 +21,6 @@ namespace ComponentOwl.BetterListView
 			this.width = width;
 		}
 
-		/// <summary>Gets the collection that holds the column.</summary>
-		[Browsable(false)]
-		public BetterListViewColumnHeaderCollection OwnerCollection
-		{
-			get { return this.ownerCollection as BetterListViewColumnHeaderCollection; }
-		}
-
 		/// <summary>Gets or sets the header text.</summary>
 		[Category("Appearance"), Description("Header text"), DefaultValue("")]
 		public string Text

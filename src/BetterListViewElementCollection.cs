@@ -30,20 +30,6 @@ namespace ComponentOwl.BetterListView
 		/// <summary>Creates an element with the given text.</summary>
 		internal abstract TElement CreateElement(string text);
 
-		/// <summary>Adds the elements, refreshing the control once.</summary>
-		public void AddRange(IEnumerable<TElement> elements)
-		{
-			this.ownerControl?.BeginUpdate();
-			try
-			{
-				foreach (TElement element in elements) Add(element);
-			}
-			finally
-			{
-				this.ownerControl?.EndUpdate();
-			}
-		}
-
 		/// <summary>Inserts an element.</summary>
 		protected override void InsertItem(int index, TElement item)
 		{

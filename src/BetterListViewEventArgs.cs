@@ -366,9 +366,6 @@ namespace ComponentOwl.BetterListView
 
 		/// <summary>Gets the new label text.</summary>
 		public string Label { get; }
-
-		/// <summary>Gets the item that owns the edited sub-item.</summary>
-		public BetterListViewItem Item => this.SubItem.Item;
 	}
 
 	/// <summary>Provides data for label editing events.</summary>
@@ -386,9 +383,6 @@ namespace ComponentOwl.BetterListView
 
 		/// <summary>Gets the new label text.</summary>
 		public string Label { get; }
-
-		/// <summary>Gets the item that owns the edited sub-item.</summary>
-		public BetterListViewItem Item => this.SubItem.Item;
 	}
 
 	/// <summary>Provides data for the AfterLabelEditEmbeddedControl event.</summary>

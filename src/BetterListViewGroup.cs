@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 
@@ -57,17 +56,6 @@ namespace ComponentOwl.BetterListView
 				if (this.isExpanded == value) return;
 				this.isExpanded = value;
 				RefreshOwner(BetterListViewInvalidationLevel.Setup);
-			}
-		}
-
-		/// <summary>Gets the items of the control that belong to this group.</summary>
-		[Browsable(false)]
-		public IList<BetterListViewItem> Items
-		{
-			get
-			{
-				BetterListView owner = this.OwnerControl;
-				return owner == null ? new List<BetterListViewItem>().AsReadOnly() : owner.GetGroupItems(this).AsReadOnly();
 			}
 		}
 

@@ -112,27 +112,6 @@ namespace ComponentOwl.BetterListView
 			}
 		}
 
-		/// <summary>Gets or sets whether the item is selected.</summary>
-		[Browsable(false)]
-		public bool Selected
-		{
-			get
-			{
-				BetterListView owner = this.OwnerControl;
-				return owner != null && owner.selection.Contains(this);
-			}
-			set
-			{
-				BetterListView owner = this.OwnerControl;
-				if (owner == null || this.Selected == value) return;
-				var newSelection = new System.Collections.Generic.List<BetterListViewItem>(owner.selection);
-				if (value) newSelection.Add(this);
-				else newSelection.Remove(this);
-				owner.SelectionSet(newSelection, BetterListViewSelectionChangeMode.UserCode);
-				owner.RefreshView();
-			}
-		}
-
 		/// <summary>Clears what the item cached for the former view.</summary>
 		public void UpdateVisibility()
 		{

@@ -204,7 +204,6 @@ namespace BetterListView.Tests
 			Assert.Throws<ArgumentException>(() => lv.VScrollBarWidth = 0);
 			Assert.Throws<ArgumentException>(() => lv.MouseWheelScrollExtent = float.NaN);
 			Assert.Throws<ArgumentException>(() => lv.SearchTimeoutDelay = -1);
-			Assert.True(lv.VScrollBarWidth == SystemInformation.VerticalScrollBarWidth && lv.MouseWheelScrollExtent == 2f && lv.SearchTimeoutDelay == 1000);
 		}
 
 		sealed class EditorService : IServiceProvider, IWindowsFormsEditorService

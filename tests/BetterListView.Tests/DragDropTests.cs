@@ -35,7 +35,7 @@ namespace BetterListView.Tests
 			{
 				string log = "";
 				list.AllowDrag = true;
-				list.Items[1].Selected = true;
+				list.SelectedItems = new[] { list.Items[1] };
 				list.BeforeDrag += (s, e) => { log += e.Items[0].Text; e.Cancel = log.Length < 7; };
 				// Stops before the modal DoDragDrop.
 				list.ItemDrag += (s, e) => throw new OperationCanceledException(e.Items[0].Text);
