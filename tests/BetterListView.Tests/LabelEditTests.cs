@@ -54,18 +54,21 @@ namespace BetterListView.Tests
 		}
 
 		[Fact]
-		public void EditorIsAlignedTextBoxOrCustomControl()
+		public void EditorIsAlignedTextBoxOrCustomControlThatAClickEnds()
 		{
 			using (var list = List())
 			{
-				var editor = new Editor();
+				Editor editor = null;
 				list.LabelEditModeItems = BetterListViewLabelEditMode.CustomControl;
-				list.RequestEmbeddedControl += (s, e) => editor;
+				list.RequestEmbeddedControl += (s, e) => editor = new Editor();
 				list.AfterLabelEditEmbeddedControl += (s, e) => e.SubItem.Text += e.Control.LabelText;
 				list.KeyDownOf(Keys.F2);
 				Assert.Same(list, editor.Parent);
 				editor.Accept();
 				Assert.Equal("customcustom", list.Items[1].Text);
+				list.KeyDownOf(Keys.F2);
+				list.Click(list.LabelPoint(list.Items[3]));
+				Assert.Null(editor.Parent);
 				list.LabelEditActivation = BetterListViewLabelEditActivation.SingleClick;
 				list.LabelEditModeSubItems = BetterListViewLabelEditMode.Text;
 				list.Items[0].SubItems[1].AlignHorizontal = TextAlignmentHorizontal.Right;
@@ -73,21 +76,6 @@ namespace BetterListView.Tests
 				list.Click(cell.Location + new Size(5, 5));
 				Assert.Equal(HorizontalAlignment.Right, Box(list).TextAlign);
 				Assert.Equal(cell.Left, Box(list).Left);
-			}
-		}
-
-		[Fact]
-		public void ClickElsewhereEndsCustomEdit()
-		{
-			using (var list = List())
-			{
-				var editor = new Editor();
-				list.LabelEditModeItems = BetterListViewLabelEditMode.CustomControl;
-				list.RequestEmbeddedControl += (s, e) => editor;
-				list.KeyDownOf(Keys.F2);
-				list.Click(list.LabelPoint(list.Items[3]));
-				Assert.Null(editor.Parent);
-				Assert.Equal("custom", list.Items[1].Text);
 			}
 		}
 
