@@ -582,9 +582,8 @@ namespace ComponentOwl.BetterListView
 				// sub-item editing too, so the getter then returns false.
 				BetterListViewLabelEditMode mode = ( value ? BetterListViewLabelEditMode.Text : BetterListViewLabelEditMode.None );
 
-				// The early return compares item mode only. Setting false while items are already
-				// None leaves the sub-item mode unchanged.
-				if ( this.labelEditModeItems == mode ) return;
+				// Nothing changes when item mode already matches and the getter already reads the value.
+				if ( this.labelEditModeItems == mode && this.LabelEdit == value ) return;
 
 				this.labelEditModeItems = mode;
 

@@ -105,6 +105,9 @@ namespace BetterListView.Tests
 				list.LabelEditDefaultAccept = false;
 				Edit(list, "Lost", Keys.None);
 				list.LabelEdit = false;
+				list.LabelEditModeSubItems = BetterListViewLabelEditMode.Text;
+				list.LabelEdit = false;
+				Assert.False(list.LabelEdit);
 				list.KeyDownOf(Keys.F2);
 				Assert.Null(Box(list));
 				Assert.Equal("Kept", list.Items[1].Text);
